@@ -1,0 +1,5 @@
+<%@ Page Language="C#" MasterPageFile="~/Main.master" Inherits="Demo.open.KeyFileLogon" %>
+<asp:Content ContentPlaceHolderID="ContentPlaceholderNoForm" runat="server">
+<iframe src="<%= FrameUrl %>" width="600" height="300"></iframe>
+<script><%= FrameScript %></script>
+</asp:Content>
