@@ -81,13 +81,13 @@ namespace Demo.open {
                 var validator = new NemIDFlowValidator();
                 // ValidateFromCtx is passed null; the validator reads the service response from
                 // the request itself here.
-                var r = validator.ValidateFromCtx(null);
+                var demoResult = validator.ValidateFromCtx(null);
                 // The result is stored before the auth cookie is set, so ShowResult finds it on
                 // the redirected request.
-                Session["demoNemIdResult"] = r;
+                Session["demoNemIdResult"] = demoResult;
                 // The user's subject serial number becomes the forms identity; false makes the
                 // cookie session-only rather than persistent.
-                System.Web.Security.FormsAuthentication.SetAuthCookie(r.AuthenticationInfo.SubjectSerialNumber, false);
+                System.Web.Security.FormsAuthentication.SetAuthCookie(demoResult.AuthenticationInfo.SubjectSerialNumber, false);
                 // Response.Redirect ends the request with a ThreadAbortException, which this catch
                 // block does not intercept.
                 Response.Redirect("~/secure/ShowResult.aspx");
